@@ -1,0 +1,7 @@
+namespace ThermoFisher.UXLibrary.Controls.Branding
+{
+    public interface IAboutBoxPresenter
+    {
+        void PresentAboutBox();
+    }
+}
