@@ -8,6 +8,12 @@ namespace ThermoFisher.UXLibrary.Controls
     /// </summary>
     public class FormItem : HeaderedContentControl
     {
+        static FormItem()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(FormItem),
+                new FrameworkPropertyMetadata(typeof(FormItem)));
+        }
+
         /// <summary>
         /// Marks an element that a <see cref="Form"/> shows as it is, without wrapping it in a FormItem.
         /// </summary>
