@@ -37,7 +37,7 @@ namespace ThermoFisher.UXLibrary.Controls.Tests
         [Fact]
         public void AnAssemblyWithoutProductAttributesIsReleasedWithoutIdOrTagline()
         {
-            var info = new ProductInformation(typeof(ProductInformation).Assembly);
+            var info = new ProductInformation(typeof(object).Assembly);
 
             Assert.Equal(ProductReleaseType.Released, info.ReleaseType);
             Assert.Null(info.ProductId);
