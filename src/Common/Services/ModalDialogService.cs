@@ -115,7 +115,6 @@ namespace ThermoFisher.UXLibrary.Common.Services
             finally
             {
                 viewModel.CloseWindowRequested -= closeWindowRequested;
-                window.Closing -= closing;
             }
         }
     }
