@@ -13,7 +13,7 @@ namespace ThermoFisher.UXLibrary.Controls.Tests
 {
     public class ProductInformationTests
     {
-        private const string InstalledVersionInfo = @"Software\Thermo Scientific\Installed Version Info\";
+        private const string InstalledVersionInfo = @"Thermo Scientific\Installed Version Info\";
 
         private static readonly Assembly TestAssembly = typeof(ProductInformationTests).Assembly;
 
@@ -51,7 +51,7 @@ namespace ThermoFisher.UXLibrary.Controls.Tests
         public void RegistryValuesReplaceTheAssemblyOnes(string root, string versionKey)
         {
             var name = "Test" + Guid.NewGuid().ToString("N");
-            var productKeyPath = root + InstalledVersionInfo.Substring(@"Software\".Length) + name;
+            var productKeyPath = root + InstalledVersionInfo + name;
             var localMachine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
             try
             {
@@ -81,7 +81,7 @@ namespace ThermoFisher.UXLibrary.Controls.Tests
             var expected = new ProductInformation(TestAssembly);
             try
             {
-                using (var key = localMachine.CreateSubKey(InstalledVersionInfo + name))
+                using (var key = localMachine.CreateSubKey(@"Software\" + InstalledVersionInfo + name))
                 {
                     key.SetValue("Release Date", "not a date");
                 }
@@ -96,7 +96,7 @@ namespace ThermoFisher.UXLibrary.Controls.Tests
             }
             finally
             {
-                localMachine.DeleteSubKeyTree(InstalledVersionInfo + name, false);
+                localMachine.DeleteSubKeyTree(@"Software\" + InstalledVersionInfo + name, false);
             }
         }
     }
