@@ -61,8 +61,8 @@ namespace ThermoFisher.UXLibrary.Controls
         /// <returns>Constructed paragraph.</returns>
         private static Paragraph CreateProductInformationParagraph()
         {
-            // GetEntryAssembly can return null when hosted from unmanaged code, and
-            // GetAssemblyAttribute would then throw.
+            // GetEntryAssembly can return null when hosted from unmanaged code; every field is then
+            // empty.
             var entryAssembly = Assembly.GetEntryAssembly();
             var titleAttribute = GetAssemblyAttribute<AssemblyTitleAttribute>(entryAssembly);
             // A missing attribute gives an empty value instead of dropping the line, so every
@@ -90,8 +90,16 @@ namespace ThermoFisher.UXLibrary.Controls
         /// <returns>Constructed paragraph.</returns>
         private static Paragraph CreateRootExceptionInformationParagraph(Exception exception)
         {
-            // Walks to the innermost exception, which is where the fault first arose; this
-            // dereferences the exception, so a null argument throws here.
+            var paragraph = CreateParagraph("Root Exception Information");
+
+            // A null exception is shown as NONE, as in the exception details section.
+            if (exception == null)
+            {
+                paragraph.Inlines.Add(new Run("NONE"));
+                return paragraph;
+            }
+
+            // Walks to the innermost exception, which is where the fault first arose.
             while (exception.InnerException != null)
             {
                 exception = exception.InnerException;
@@ -104,7 +112,6 @@ namespace ThermoFisher.UXLibrary.Controls
             var assembly = (declaringType == null) ? null : declaringType.Assembly;
             var methodName = (targetSite == null) ? string.Empty : targetSite.Name;
 
-            var paragraph = CreateParagraph("Root Exception Information");
             paragraph.Inlines.AddRange(new Inline[]
             {
                 new Run("\tMessage: "), new Run(exception.Message) { FontWeight = FontWeights.Bold }, new LineBreak(),
@@ -210,8 +217,8 @@ namespace ThermoFisher.UXLibrary.Controls
             where T : Attribute
         {
             // Non-inherited attributes only; the first match is cast, and null comes back when the
-            // assembly lacks the attribute.
-            return (T)assembly.GetCustomAttributes(typeof(T), false).FirstOrDefault();
+            // assembly is null or lacks the attribute.
+            return (assembly == null) ? null : (T)assembly.GetCustomAttributes(typeof(T), false).FirstOrDefault();
         }
 
         #region IExceptionToFlowDocumentConverter Members
