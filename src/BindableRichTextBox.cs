@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -13,7 +12,8 @@ namespace ThermoFisher.UXLibrary.Controls
     public class BindableRichTextBox : RichTextBox
     {
         public static readonly DependencyProperty DocumentProperty =
-            DependencyProperty.Register("Document", typeof(FlowDocument), typeof(BindableRichTextBox));
+            DependencyProperty.Register("Document", typeof(FlowDocument), typeof(BindableRichTextBox),
+                new PropertyMetadata(null, OnDocumentChanged));
 
         /// <summary>
         /// Hides the base Document so bindings target the registered dependency property instead of
@@ -34,15 +34,16 @@ namespace ThermoFisher.UXLibrary.Controls
         {
         }
 
-        protected override void OnInitialized(EventArgs e)
+        private static void OnDocumentChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             // Each change to the bindable Document is pushed into the base RichTextBox document,
-            // which is the one actually displayed.
-            DependencyPropertyDescriptor.FromProperty(DocumentProperty, typeof(BindableRichTextBox)).AddValueChanged(this, (param0, param1) =>
-            {
-                base.Document = (FlowDocument)GetValue(DocumentProperty);
-            });
+            // which is the one actually displayed; that one takes no null, so null shows an
+            // empty document.
+            ((RichTextBox)d).Document = (FlowDocument)e.NewValue ?? new FlowDocument();
+        }
 
+        protected override void OnInitialized(EventArgs e)
+        {
             LostFocus += BindableRichTextBoxLostFocus;
 
             base.OnInitialized(e);
