@@ -22,9 +22,13 @@ namespace ThermoFisher.UXLibrary.Controls.Branding
         static void LaunchVersionInfoUtility()
         {
             // Note:  This is a 32-bit key.
-            RegistryKey localMachine32 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
-            RegistryKey globalConfig = localMachine32.OpenSubKey(@"SOFTWARE\Thermo Scientific\Global");
-            string executablePath = (globalConfig == null) ? null : (string)globalConfig.GetValue("VersionInfoPath");
+            string executablePath;
+            using (RegistryKey localMachine32 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
+            using (RegistryKey globalConfig = localMachine32.OpenSubKey(@"SOFTWARE\Thermo Scientific\Global"))
+            {
+                executablePath = (globalConfig == null) ? null : (string)globalConfig.GetValue("VersionInfoPath");
+            }
+
             // When the key or value is absent, or the path is blank, nothing is launched and no
             // error is raised.
             if (!string.IsNullOrWhiteSpace(executablePath))
