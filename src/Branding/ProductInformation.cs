@@ -226,7 +226,12 @@ namespace ThermoFisher.UXLibrary.Controls.Branding
 
             if (!string.IsNullOrEmpty(firstVersionKeyName))
             {
-                productKey = productKey.OpenSubKey(firstVersionKeyName) ?? productKey;
+                var versionKey = productKey.OpenSubKey(firstVersionKeyName);
+                if (versionKey != null)
+                {
+                    productKey.Close();
+                    productKey = versionKey;
+                }
             }
 
             object value = productKey.GetValue("Description");
@@ -236,6 +241,7 @@ namespace ThermoFisher.UXLibrary.Controls.Branding
             }
 
             value = productKey.GetValue("Release Date");
+            productKey.Close();
             DateTime date;
             // Parsed with the current culture; a non-string or unparsable value leaves BuildDate
             // unchanged.
