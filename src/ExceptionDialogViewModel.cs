@@ -8,7 +8,6 @@ using System.Windows.Input;
 using ThermoFisher.UXLibrary.Common;
 using ThermoFisher.UXLibrary.Common.Services;
 using ThermoFisher.UXLibrary.Controls.Properties;
-using Resources = ThermoFisher.UXLibrary.Controls.Properties.Resources;
 
 namespace ThermoFisher.UXLibrary.Controls
 {
