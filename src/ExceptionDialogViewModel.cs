@@ -308,8 +308,8 @@ namespace ThermoFisher.UXLibrary.Controls
                 flowDocument.PageHeight = printDialog.PrintableAreaHeight;
                 flowDocument.PageWidth = printDialog.PrintableAreaWidth;
                 flowDocument.ColumnWidth = printDialog.PrintableAreaWidth;
-                var paginatorSource = ((IDocumentPaginatorSource)flowDocument).DocumentPaginator;
-                printDialog.PrintDocument(paginatorSource, "Application Exception Report");
+                var paginator = ((IDocumentPaginatorSource)flowDocument).DocumentPaginator;
+                printDialog.PrintDocument(paginator, "Application Exception Report");
             }
             catch (Exception errorException)
             {
