@@ -314,7 +314,7 @@ namespace ThermoFisher.UXLibrary.Controls
             catch (Exception errorException)
             {
                 var box = new MessageBoxService(_applicationDimmer);
-                box.Show("Error occurred while printing error report.\n Error: " + errorException.Message, "Printing Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+                box.Show("Error occurred while printing error report.\n Error: " + errorException.Message, "Printing Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
