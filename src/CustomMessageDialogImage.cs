@@ -1,8 +1,8 @@
 namespace ThermoFisher.UXLibrary.Controls
 {
     /// <summary>
-    /// Custom presumably pairs with CustomImageSource on the formatted message dialog; None is the
-    /// default of zero.
+    /// Custom shows the CustomImageSource of the formatted message dialog; None, the default of zero,
+    /// shows no image.
     /// </summary>
     public enum CustomMessageDialogImage
     {
